@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, which is not on these machines: the engine's own frame loop.
 // Engine is the stand-in's own class, not Unity's API; the host and the tests run frames with it.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SceneManagement;
