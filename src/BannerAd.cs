@@ -66,16 +66,22 @@ public class BannerAd : MonoBehaviour
 
     public void ExecuteOnMainThread(System.Action action)
     {
-        executeOnMainThreadQueue.Enqueue(action);
+        lock (executeOnMainThreadQueue)
+        {
+            executeOnMainThreadQueue.Enqueue(action);
+        }
     }
 
     // Update is called once per frame
     void Update()
     {
         // Drains every queued action each frame, including actions enqueued during the drain.
-        while (executeOnMainThreadQueue.Count > 0)
+        lock (executeOnMainThreadQueue)
         {
-            executeOnMainThreadQueue.Dequeue().Invoke();
+            while (executeOnMainThreadQueue.Count > 0)
+            {
+                executeOnMainThreadQueue.Dequeue().Invoke();
+            }
         }
     }
 

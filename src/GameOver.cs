@@ -47,15 +47,21 @@ public class GameOver : MonoBehaviour
 
     public void ExecuteOnMainThread(System.Action action)
     {
-        executeOnMainThreadQueue.Enqueue(action);
+        lock (executeOnMainThreadQueue)
+        {
+            executeOnMainThreadQueue.Enqueue(action);
+        }
     }
 
     // Update is called once per frame
     void Update()
     {
-        while (executeOnMainThreadQueue.Count > 0)
+        lock (executeOnMainThreadQueue)
         {
-            executeOnMainThreadQueue.Dequeue().Invoke();
+            while (executeOnMainThreadQueue.Count > 0)
+            {
+                executeOnMainThreadQueue.Dequeue().Invoke();
+            }
         }
 
         // Drives the manager's fallback queue; without this call a failed network never hands over

@@ -221,14 +221,20 @@ public class InterstitialAdManager
 
     public void ExecuteOnMainThread(System.Action action)
     {
-        executeOnMainThreadQueue.Enqueue(action);
+        lock (executeOnMainThreadQueue)
+        {
+            executeOnMainThreadQueue.Enqueue(action);
+        }
     }
 
     public void Update()
     {
-        while (executeOnMainThreadQueue.Count > 0)
+        lock (executeOnMainThreadQueue)
         {
-            executeOnMainThreadQueue.Dequeue().Invoke();
+            while (executeOnMainThreadQueue.Count > 0)
+            {
+                executeOnMainThreadQueue.Dequeue().Invoke();
+            }
         }
     }
 }

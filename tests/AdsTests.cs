@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using GaldeTia;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -33,6 +34,27 @@ public class AdsTests : LevelTest
         Assert.DoesNotContain("admob-banner", Log);
         Engine.RunFrame(LevelScene.FrameTime);
         Assert.Contains("[Mobile Ads] banner admob-banner shown", Log);
+    }
+
+    [Fact]
+    public void FallbacksQueuedFromAnSdkThreadAllRunOnTheMainThread()
+    {
+        BannerAd banner = new GameObject("Ads").AddComponent<BannerAd>();
+        int carriedOut = 0;
+        Task sdk = Task.Run(() =>
+        {
+            for (int i = 0; i < 1000000; i++)
+            {
+                banner.ExecuteOnMainThread(() => carriedOut++);
+            }
+        });
+        while (!sdk.IsCompleted)
+        {
+            Engine.RunFrame(LevelScene.FrameTime);
+        }
+        Engine.RunFrame(LevelScene.FrameTime);
+        sdk.Wait();
+        Assert.Equal(1000000, carriedOut);
     }
 
     [Fact]
