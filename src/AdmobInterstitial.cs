@@ -61,6 +61,9 @@ public class AdmobInterstitial : InterstitialAdInterface {
     }
 
     public override void OnDestroy() {
+        if (interstitial != null) {
+            interstitial.Destroy();
+        }
     }
 
     private void HandleOnAdLoaded(object sender, EventArgs args)

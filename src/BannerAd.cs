@@ -113,7 +113,7 @@ public class BannerAd : MonoBehaviour
             ExecuteOnMainThread(
                 () =>
                 {
-
+                    bannerAdInterface.OnDestroy();
                     GetNextAdNetworkBanner();
                     bannerAdInterface.OnAwake();
                     bannerAdInterface.OnStart();

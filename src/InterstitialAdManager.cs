@@ -174,6 +174,8 @@ public class InterstitialAdManager
         {
             // Carries out a show that was requested before loading finished.
             interstitialAdInterface.ShowInterstitial();
+            adLoaded = false;
+            showInterstitialWhenLoaded = false;
         }
     }
 
@@ -192,6 +194,7 @@ public class InterstitialAdManager
                 () =>
                 {
                     Debug.Log("unity --> OnAdFailedToLoad --> ExecuteOnMainThread --> GetNextAdNetworkInterstitial index = " + index);
+                    interstitialAdInterface.OnDestroy();
 	                GetNextAdNetworkInterstitial();
                     interstitialAdInterface.RequestInterstitial();
                     return;

@@ -119,5 +119,10 @@ namespace GoogleMobileAds.Api
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        public void Destroy()
+        {
+            Debug.Log("[Mobile Ads] interstitial " + adUnitId + " released");
+        }
     }
 }
